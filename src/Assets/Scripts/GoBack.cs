@@ -1,0 +1,10 @@
+using UnityEngine.SceneManagement;
+using UnityEngine;
+
+public class GoBack : MonoBehaviour
+{
+    public void Back()
+    {
+        SceneManager.LoadScene("Opening");
+    }
+}
