@@ -68,4 +68,10 @@ public class GameTests
     {
         Assert.Equal(new[] { "Level1: White (4, 4)", "Level1: White (8, 4)" }, Play("PlayGame", "Escape", "D", "Escape")[2..]);
     }
+
+    [Fact]
+    public void MainMenuFromPauseLeavesALevelThatMoves()
+    {
+        Assert.Equal("Level1: White (8, 4)", Play("PlayGame", "Escape", "LoadMenu", "PlayGame", "D")[^1]);
+    }
 }

@@ -45,6 +45,7 @@ public class PauseMenu : MonoBehaviour
     //Returns to the game menu.
     public void LoadMenu()
     {
+        Resume();
         SceneManager.LoadScene("Opening");
     }
 
