@@ -61,6 +61,16 @@ public class GameTests
     {
         // Blue passes Red's and Green's portals on its way to its own.
         Assert.Equal("Level2: White (4, 4)", Play("PlayGame", "S", "D")[^1]);
+        // White is no coloured player: Red's portal lets it pass.
+        Assert.Equal("Level1: White (8, 0)", Play("PlayGame", "A", "S", "D")[^1]);
+        // Once Blue is through, Red and Green go on at their own speed.
+        Play("PlayGame", "S");
+        PlayerLoop.PlayFrame(KeyCode.D);
+        for (int frame = 0; frame < 11; frame++)
+        {
+            PlayerLoop.PlayFrame();
+        }
+        Assert.Equal("Level1: Red (4.6, 0), Green (6, 0)", Program.Describe());
     }
 
     [Fact]

@@ -14,7 +14,7 @@ public class PrismTrigger : MonoBehaviour {
                 {
                     parent_state.Split();
                     Collider2D[] objectsOnTrigger = Physics2D.OverlapBoxAll(gameObject.transform.position, gameObject.GetComponent<BoxCollider2D>().size, 0);
-                    justTriggered = objectsOnTrigger.Length;
+                    justTriggered = System.Array.FindAll(objectsOnTrigger, each => each.transform.parent != null && each.transform.parent.tag == "Player").Length;
                 }
                 else
                 {
@@ -26,7 +26,8 @@ public class PrismTrigger : MonoBehaviour {
                     {
                         parent_state.Join(firstRun);
                         Collider2D[] objectsOnTrigger = Physics2D.OverlapBoxAll(gameObject.transform.position, gameObject.GetComponent<BoxCollider2D>().size, 0);
-                        justTriggered = objectsOnTrigger.Length;
+                        justTriggered = System.Array.FindAll(objectsOnTrigger, each => each.transform.parent != null && each.transform.parent.tag == "Player").Length;
+                        colorsOnTrigger.Clear();
                         firstRun = false;
                     }
                 }
@@ -38,6 +39,7 @@ public class PrismTrigger : MonoBehaviour {
         if (other.gameObject.transform.parent.tag == "Player")
         {
             justTriggered -= 1;
+            colorsOnTrigger.Remove(other.gameObject);
         }
     }
     private int justTriggered = 0;

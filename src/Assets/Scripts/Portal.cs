@@ -8,7 +8,7 @@ public class Portal : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        int activatedPlayer = 0;
+        int activatedPlayer = -1;
         int portalNumber = 0;
         for (int i = 0; i < players.Length; i++)
         {

@@ -16,6 +16,7 @@ public class RayCastingMovement : MonoBehaviour
     }
 
     int moving = 0;
+    List<GameObject> movers = new List<GameObject>();
     public float unitCheckWhite;
     public float unitCheckColors;
     float unitCheck;
@@ -34,6 +35,7 @@ public class RayCastingMovement : MonoBehaviour
             unitMax = unitCheck;
         }
         Vector2 destination = hitpt.point;
+        movers.Add(mover);
 
         while (mover.activeSelf)
         {
@@ -109,11 +111,12 @@ public class RayCastingMovement : MonoBehaviour
         }
         Debug.Log(mover.name + " end");
         moving -= 1;
+        movers.Remove(mover);
         if (!mover.activeSelf) {
             Debug.Log("inactive");
             foreach (Transform childTr in gameObject.transform) {
                 GameObject child = childTr.gameObject;
-                if (child.activeSelf) {
+                if (child.activeSelf && !movers.Contains(child)) {
                     moving += 1;
                 
                     RaycastHit2D hit2 = Physics2D.Raycast(child.transform.position, direct, maxDistance, layermask1);
