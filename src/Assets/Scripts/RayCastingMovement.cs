@@ -7,12 +7,12 @@ public class RayCastingMovement : MonoBehaviour
     public int speed;
     public int maxDistance;
     Vector2 direction = new Vector2(0f, 0f);
-    int layermask1;
-    int layermask2;
+    int wallsMask;
+    int wallsAndDefaultMask;
     void Start()
     {
-        layermask1 = LayerMask.GetMask("Walls");
-        layermask2 = LayerMask.GetMask("Walls") | LayerMask.GetMask("Default");
+        wallsMask = LayerMask.GetMask("Walls");
+        wallsAndDefaultMask = LayerMask.GetMask("Walls") | LayerMask.GetMask("Default");
     }
 
     int moving = 0;
@@ -41,7 +41,7 @@ public class RayCastingMovement : MonoBehaviour
         {
             int state = 0; // 0 -> unblocked                 1 -> player               2 -> block
             Vector2 curr = new Vector2(mover.transform.position.x, mover.transform.position.y);
-            RaycastHit2D[] hits = Physics2D.RaycastAll(curr + direction * unitMax, -direction, unitMax + .01f, layermask2);
+            RaycastHit2D[] hits = Physics2D.RaycastAll(curr + direction * unitMax, -direction, unitMax + .01f, wallsAndDefaultMask);
             foreach (RaycastHit2D hit in hits)
             {
                 if (hit.collider.gameObject != mover)
@@ -68,7 +68,7 @@ public class RayCastingMovement : MonoBehaviour
                 {
 
                     float checkDis = unitMax + distance * boxsize;
-                    RaycastHit2D[] direct_hits = Physics2D.RaycastAll(curr + direction * checkDis, -direction, checkDis + .01f, layermask2);
+                    RaycastHit2D[] direct_hits = Physics2D.RaycastAll(curr + direction * checkDis, -direction, checkDis + .01f, wallsAndDefaultMask);
                     foreach (RaycastHit2D hit in direct_hits)
                     {
                         if (hit.collider.gameObject != mover)
@@ -119,7 +119,7 @@ public class RayCastingMovement : MonoBehaviour
                 if (child.activeSelf && !movers.Contains(child)) {
                     moving += 1;
                 
-                    RaycastHit2D hit2 = Physics2D.Raycast(child.transform.position, direct, maxDistance, layermask1);
+                    RaycastHit2D hit2 = Physics2D.Raycast(child.transform.position, direct, maxDistance, wallsMask);
                     if (hit2) {
                         StartCoroutine(MoveTo(child, hit2, direct));
                     }
@@ -166,7 +166,7 @@ public class RayCastingMovement : MonoBehaviour
                     GameObject child = childTr.gameObject;
                     if (child.activeSelf) {
                         moving += 1;
-                        RaycastHit2D hit2 = Physics2D.Raycast(child.transform.position, direction, maxDistance, layermask1);
+                        RaycastHit2D hit2 = Physics2D.Raycast(child.transform.position, direction, maxDistance, wallsMask);
                         if (hit2) {
                         StartCoroutine(MoveTo(child, hit2, direction));
                         } 
