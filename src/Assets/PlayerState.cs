@@ -27,8 +27,7 @@ public class PlayerState : MonoBehaviour
         for (int i = 0; i < coloredPlayers.Length; i++) {
             coloredPlayers[i].SetActive(true);
             float spriteWidth = coloredPlayers[i].GetComponent<SpriteRenderer>().sprite.bounds.size.x * coloredPlayers[i].transform.localScale.x;
-            float playerOffset = (float) (whitePlayerX - (spriteWidth * 1.3) * ((coloredPlayers.Length-1)/2 - i))
-            ;
+            float playerOffset = (float) (whitePlayerX - (spriteWidth * 1.3) * ((coloredPlayers.Length-1)/2 - i));
             coloredPlayers[i].transform.position = new Vector3(playerOffset, whitePlayerY, 0);
         }
         state = 1;
@@ -48,8 +47,8 @@ public class PlayerState : MonoBehaviour
             coloredPlayers[i].SetActive(false);
         }
 
-        avgX /= (float) coloredPlayers.Length;
-        avgY /= (float) coloredPlayers.Length;
+        avgX /= coloredPlayers.Length;
+        avgY /= coloredPlayers.Length;
         whitePlayer.SetActive(true);
         //If the map is not starting then we move the white player to the average position of the colored players
         if (!firstRun) {
